@@ -1,0 +1,10 @@
+namespace Lorbetia._201x.Bm.BmxCs
+{
+	class BmxDataTable
+	{
+
+		public BmxDataTable()
+		{
+		}
+	}
+}

@@ -1,0 +1,4 @@
+namespace Lorbetia._201x.Game1 {
+    public partial class GameMain : IGame {
+    }
+}

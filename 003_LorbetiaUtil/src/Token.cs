@@ -1,0 +1,80 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using System.Text.RegularExpressions;
+
+namespace Lorbetia.Util{
+	public class Token<T>{
+		public string Word{get;private set;}
+		public int Index{get;private set;}
+		public T Tag {get;private set;}
+
+		/// <summary>
+		/// The last element yielded is null, which marks the end, because the do-while yields
+		/// before it tests.
+		/// </summary>
+		public static IEnumerator<Token<T>> Split(string str, IDictionary<string,T> dic)
+		{
+			StringBuilder sb = new StringBuilder(str);
+
+			// Compiled patterns are cached for the length of one Split call.
+			Dictionary<string,Regex> regexList = new Dictionary<string,Regex>();
+			int p=0;
+			Token<T> t;
+			do yield return t=ReadToken(sb, dic, regexList, ref p);
+			while(t!=null);
+		}
+		
+		static Token<T> ReadToken(StringBuilder src, IDictionary<string,T> dic, IDictionary<string,Regex> regexList, ref int p) {
+			StringBuilder word = new StringBuilder();
+			while (src.Length > p && Char.IsWhiteSpace(src[p]))
+				p++;
+			if (p == src.Length)
+				return null;
+	
+			Regex reg;
+			int index = p;
+			string data = src.ToString(p, src.Length - p);
+			// Patterns are tried in dictionary order and the first match wins. p advances by the
+			// match length as if the match began at p.
+			foreach(var kvp in dic){
+				if (regexList.ContainsKey(kvp.Key))
+					reg = regexList[kvp.Key];
+				else{
+					reg = new Regex(kvp.Key);
+					regexList.Add(kvp.Key, reg);
+				}
+			
+				Match m = reg.Match(data);
+				if (m.Success){
+					p += m.Captures[0].Length;
+					return new Token<T> { Word = m.Captures[0].Value, Index=index, Tag=kvp.Value  };
+				}
+			}
+			Predicate<char> chk = (c) => true;
+			if (src[p] == '"')
+				chk = (c) => { if (c == '"') { chk = (cc) => false; } return true; };
+			else if (Char.IsDigit(src[p]) || src[p]=='.')
+				chk = (c) => {
+					if (c=='.') {
+						var oldchk = chk;
+						chk= (cc) => cc!='.' && oldchk(cc);
+					}
+					return Char.IsDigit(c) || c=='.';
+				};//二つ目の'.'は使用禁止
+			else if (Char.IsLetter(src[p]))
+				chk = (c) => Char.IsLetterOrDigit(c);
+			else
+				chk = (c) => false;
+			
+			char lastChar;
+			do 
+				word.Append(lastChar=src[p++]);
+			while (src.Length > p && chk(src[p]));
+
+			// Text that no pattern matches falls back to the character rules with the default tag.
+			return new Token<T>{Word=word.ToString(), Tag=default(T)};
+		}
+	}
+}
