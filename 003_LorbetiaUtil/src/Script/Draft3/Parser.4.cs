@@ -3,8 +3,6 @@ using System.Linq.Expressions;
 
 namespace Lorbetia.Util.Script.Draft3{
 	internal partial class Parser{
-		private ISemanticAction sa;
-		private bool error;
 		private bool state_57(Token token,Object val){
 			switch(token){
 			case Token.eof :

@@ -1,0 +1,7 @@
+namespace Lorbetia.Util.Script.Draft1
+{
+	/// <summary>タイプを提供するプラグイン</summary>
+	public interface IPlugin
+	{
+	}
+}
