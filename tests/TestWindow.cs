@@ -1,6 +1,7 @@
 using System;
 using System.Reflection;
 using System.Windows.Forms;
+using Lorbetia._201x;
 using Lorbetia.DxLib;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
@@ -28,5 +29,47 @@ namespace Lorbetia.Tests
         public static void KeyDown(Core core, Keys key) { Raise(core.Form, "OnKeyDown", new KeyEventArgs(key)); }
         public static void KeyUp(Core core, Keys key) { Raise(core.Form, "OnKeyUp", new KeyEventArgs(key)); }
         public static void MouseDown(Core core) { Raise(core.Form, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)); }
+    }
+
+    /// <summary>
+    /// Starts a game the way Program.Main does, and runs its frames.
+    /// </summary>
+    static class GameRunner
+    {
+        static void SetProgram(string property, object value)
+        {
+            typeof(Program).GetProperty(property).SetValue(null, value);
+        }
+
+        public static Core Start(IGame game)
+        {
+            Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
+            var settings = game.GetGameSettings();
+            var core = new Core(settings.WindowMode, null, settings.WindowHeight, settings.WindowWidth, settings.ColorDepth, settings.TargetFPS);
+            GC.SuppressFinalize(core);
+            SetProgram("DxLib", core);
+            SetProgram("Game", game);
+            game.Initialize();
+            core.MainLoop += game.Run;
+            core.Vsync = true;
+            core.UpdateMode = ScreenUpdateMode.Flip;
+            core.AutoClearScreen = true;
+            return core;
+        }
+
+        /// <summary>
+        /// Runs count frames; perFrame is called after the game's own step with the frame number.
+        /// </summary>
+        public static void Frames(Core core, int count, Action<int> perFrame = null)
+        {
+            System.Threading.ThreadStart step = () =>
+            {
+                if (perFrame != null) perFrame(core.TickCount);
+                if (core.TickCount + 1 >= count) core.StopFlag = true;
+            };
+            core.MainLoop += step;
+            core.Run();
+            core.MainLoop -= step;
+        }
     }
 }

@@ -83,7 +83,11 @@ namespace Lorbetia._201x {
             // Built-ins go first, then plug-ins in directory order; duplicate identifiers are
             // kept, and lookup by identifier takes the first match.
             var built_in = new[] {
-                new GameInformationHolder(Secret.GameInfo)
+                new GameInformationHolder(Secret.GameInfo),
+                new GameInformationHolder(Snow.GameMain.GameInfo),
+                new GameInformationHolder(Stg.GameMain.GameInfo),
+                new GameInformationHolder(MiniGame.Castanet.GameMain.GameInfo),
+                new GameInformationHolder(MiniGame.YukiYoke.GameMain.GameInfo),
             }; // must not empty
 
             IEnumerable<GameInformationHolder> holders = LoadAssemblies();

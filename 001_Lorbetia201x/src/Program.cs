@@ -61,7 +61,7 @@ namespace Lorbetia._201x
 							DxLib.Vsync = true;
 
 
-						DxLib.UpdateMode = Lorbetia.DxLib.ScreenUpdateMode.EveryMainLoopFinished;
+						DxLib.UpdateMode = Lorbetia.DxLib.ScreenUpdateMode.Flip;
 						DxLib.AutoClearScreen = true;
 
 						DxLib.Run();

@@ -538,7 +538,7 @@ namespace Lorbetia._201x.Bm
                     if (layer.Index == -1) continue;
                     // Argb is split into a tint (RGB) and an alpha blend level (the top byte).
                     Lib.SetDrawBright((layer.Argb >> 16) & 255, (layer.Argb >> 8) & 255, layer.Argb & 255);
-                    Lib.SetDrawBlendMode(DX.DX_BLENDMODE_ALPHA, (layer.Argb >> 24) & 255);
+                    Lib.SetDrawBlendMode(Lib.DX_BLENDMODE_ALPHA, (layer.Argb >> 24) & 255);
                     var gr = player.graphs[layer.Index] ?? player.movies[layer.Index];
                     if (gr == null) continue;
                     this.drawFunction((BgaEvent.EventType)(i + 1), gr.Handle);
@@ -549,7 +549,7 @@ namespace Lorbetia._201x.Bm
                     // Returning here skips restoring the bright and blend state.
                     if (layer.Index == -1) return;
                     Lib.SetDrawBright((layer.Argb >> 16) & 255, (layer.Argb >> 8) & 255, layer.Argb & 255);
-                    Lib.SetDrawBlendMode(DX.DX_BLENDMODE_ALPHA, (layer.Argb >> 24) & 255);
+                    Lib.SetDrawBlendMode(Lib.DX_BLENDMODE_ALPHA, (layer.Argb >> 24) & 255);
                     var gr = player.graphs[layer.Index] ?? player.movies[layer.Index];
                     if (gr == null) return;
                     this.drawFunction(BgaEvent.EventType.Miss, gr.Handle);

@@ -3,7 +3,7 @@ using Concurrent   = System.Collections.Concurrent;
 using Threading    = System.Threading;
 using Lorbetia.DxLib;
 using Lorbetia.DxLib.Sounds;
-using Lorbetia.DxLib.Lib;
+using static Lorbetia.DxLib.Lib;
 
 namespace Lorbetia._201x.Bm {
     struct SoundMessage {

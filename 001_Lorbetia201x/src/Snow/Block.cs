@@ -68,7 +68,7 @@ namespace Lorbetia._201x.Snow
         /// 描画要素を取得します。
         /// blockがnullの場合はEmptyDrawerを返します。
         /// </summary>
-        public IDrawer Drawer { get { return drawer ?? EmptyDrawer.Instance; } }
+        public IDrawer Drawer { get { return (IDrawer)drawer ?? EmptyDrawer.Instance; } }
 
         /// <summary>
         /// ブロックのx座標
@@ -131,6 +131,7 @@ namespace Lorbetia._201x.Snow
             {
                 drawer = new GraphDrawer(chipset[BlockType]);
                 drawer.Translation = true;
+                drawer.Enabled = true;
             }
             else if (type == -1)
                 drawer = null;

@@ -1,7 +1,7 @@
 using System;
 using Lorbetia.DxLib;
 using Lorbetia.DxLib.Graphics3D;
-using Lorbetia.DxLib.Lib;
+using static Lorbetia.DxLib.Lib;
 
 namespace Lorbetia._201x.Stg
 {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Lorbetia.DxLib;
 using Lorbetia.DxLib.Inputs;
-using Lorbetia.DxLib.Lib;
+using static Lorbetia.DxLib.Lib;
 
 namespace Lorbetia._201x.Stg
 {
@@ -41,7 +41,7 @@ namespace Lorbetia._201x.Stg
             this.Player.Act();
 
             // This button sets the stop flag, which ends the game.
-            if (this.PadInput.Check(PadInputButton.ButtonA8))
+            if (this.PadInput.Check(PadInputButton.Button08))
             {
                 Program.DxLib.StopFlag = true;
             }

@@ -1,7 +1,7 @@
 using Lorbetia.DxLib;
 using Lorbetia.DxLib.Graphics3D;
 using Lorbetia.DxLib.Inputs;
-using Lorbetia.DxLib.Lib;
+using static Lorbetia.DxLib.Lib;
 
 namespace Lorbetia._201x.Stg
 {
@@ -64,24 +64,24 @@ namespace Lorbetia._201x.Stg
 
             float dx = 0, dy = 0;
             float d = 0;
-            if (pad.Check(PadInputButton.Up9))
+            if (pad.Check(PadInputButton.Up))
             {
                 // If both opposite keys are held, the later check wins: Down over Up and Right
                 // over Left.
                 dy = 1;
                 d++;
             }
-            if (pad.Check(PadInputButton.Down10))
+            if (pad.Check(PadInputButton.Down))
             {
                 dy = -1;
                 d++;
             }
-            if (pad.Check(PadInputButton.Left11))
+            if (pad.Check(PadInputButton.Left))
             {
                 dx = -1;
                 d ++;
             }
-            if (pad.Check(PadInputButton.Right12))
+            if (pad.Check(PadInputButton.Right))
             {
                 dx = 1;
                 d++;

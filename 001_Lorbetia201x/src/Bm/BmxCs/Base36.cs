@@ -1,4 +1,4 @@
-using System;using System.Collections.Generic;using System.Collections;using System.Diagnostics;using System.Configuration;using DxLibWrapper;using System.Text;
+using System;using System.Collections.Generic;using System.Collections;using System.Diagnostics;using System.Configuration;using System.Text;
 
 namespace Lorbetia._201x.Bm.BmxCs
 {

@@ -1,12 +1,7 @@
-using System;using System.Collections.Generic;using System.Collections;using System.Diagnostics;using System.Configuration;using DxLibWrapper;using System.Text;using System.IO;using System.Text.RegularExpressions;using System.Globalization;
+using System;using System.Collections.Generic;using System.Collections;using System.Diagnostics;using System.Configuration;using System.Text;using System.IO;using System.Text.RegularExpressions;using System.Globalization;
 
 namespace Lorbetia._201x.Bm.BmxCs
 {
-	public interface INumberGenerator
-	{
-		int Next(int maxNumber);
-	}
-
 	public class RandomGenerator : INumberGenerator
 	{
 		private Random rnd;

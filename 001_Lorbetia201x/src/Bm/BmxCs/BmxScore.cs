@@ -1,4 +1,4 @@
-using System;using System.Collections.Generic;using System.Diagnostics;using Lorbetia._201x.Bm.BmxCs;using DxLibWrapper;
+using System;using System.Collections.Generic;using System.Diagnostics;using Lorbetia._201x.Bm.BmxCs;
 
 namespace Lorbetia._201x.Bm.BmxCs
 {

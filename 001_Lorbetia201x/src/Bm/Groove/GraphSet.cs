@@ -3,7 +3,7 @@ using Lorbetia.DxLib;
 using Lorbetia.DxLib.Graphics2D;
 using Lorbetia.DxLib.GraphDecorator;
 using Lorbetia.DxLib.Sounds;
-using Lorbetia.DxLib.Lib;
+using static Lorbetia.DxLib.Lib;
 using Lorbetia.Util;
 
 namespace Lorbetia._201x.Bm.Groove {

@@ -4,7 +4,7 @@ using Lorbetia.DxLib;
 using Lorbetia.DxLib.Graphics2D;
 using Lorbetia.DxLib.GraphDecorator;
 using Lorbetia.DxLib.Sounds;
-using Lorbetia.DxLib.Lib;
+using static Lorbetia.DxLib.Lib;
 using Lorbetia.Util;
 
 namespace Lorbetia._201x.Bm.Groove {
@@ -47,6 +47,21 @@ namespace Lorbetia._201x.Bm.Groove {
                 lanes.Add(new Lane(graphSet, false, NoteEvent.LaneType.P1_7, Color.FromRGB(0xFF, 0xFF, 0xFF)));
             }
         }
+
+        public void Reset() {}
+
+        public bool IsGameOver { get { return false; } }
+
+        public GameResult Exit() {
+            return new GameResult(false, 0, 0);
+        }
+
+        public void Act() {}
+
+        public void Draw() {
+            if (lanes == null) return;
+            foreach (var lane in lanes) lane.Draw();
+        }
     }
 
     partial class Lane : IDrawer {
@@ -61,5 +76,7 @@ namespace Lorbetia._201x.Bm.Groove {
             this.LaneType = lane;
             this.Color = color;
         }
+
+        public void Draw() {}
     }
 }

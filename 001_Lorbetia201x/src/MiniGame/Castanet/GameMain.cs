@@ -4,7 +4,7 @@ using Lorbetia.DxLib.Sounds;
 using Lorbetia.DxLib.Graphics2D;
 using Lorbetia.DxLib.Graphics2D.Shape;
 using Lorbetia.DxLib.Graphics3D;
-using Lorbetia.DxLib.Lib;
+using static Lorbetia.DxLib.Lib;
 using Lorbetia.DxLib.GraphDecorator;
 using Lorbetia.Util;
 
@@ -109,7 +109,7 @@ namespace Lorbetia._201x.MiniGame.Castanet {
         private void Clap() {
             // Snaps shut at once; the reopening happens in Run.
             transform.Twist = 0.00f;
-            castanetSound.Play(reset: true);
+            castanetSound.Play(fromTop: true);
         }
 
         public void Terminate() {
