@@ -133,24 +133,24 @@ namespace Lorbetia._201x.Bm.BmxCs
 							break;
 
 						case "SWITCH":
-							if (brackets.Peek().Skip) break;
+							if (brackets.Count > 0 && brackets.Peek().Skip) break;
 							brackets.Push(new BranchHelper(BranchHelper.BranchMode.SWITCH, k = pattern.Next(int.Parse(value))));
 							bmx.Pattern.Add(k);
 							break;
 
 						case "SETSWITCH":
-							if (brackets.Peek().Skip) break;
+							if (brackets.Count > 0 && brackets.Peek().Skip) break;
 							brackets.Push(new BranchHelper(BranchHelper.BranchMode.SWITCH, int.Parse(value)));
 							break;
 
 						case "CASE":
-							if (brackets.Peek().Mode != BranchHelper.BranchMode.SWITCH || brackets.Peek().Skip || brackets.Peek().Now != null)
+							if (brackets.Peek().Mode != BranchHelper.BranchMode.SWITCH || brackets.Peek().Skip || brackets.Peek().Now != null || int.Parse(value) != brackets.Peek().Generated)
 								break;
 							brackets.Peek().Now = int.Parse(value);
 							break;
 
 						case "SKIP":
-							if (brackets.Peek().Mode != BranchHelper.BranchMode.SWITCH)
+							if (brackets.Peek().Mode != BranchHelper.BranchMode.SWITCH || brackets.Peek().Now == null)
 								break;
 							brackets.Peek().Skip = true;
 							break;
@@ -183,7 +183,7 @@ namespace Lorbetia._201x.Bm.BmxCs
 										list = new List<float>(1);
 										list.Add(float.Parse(data));
 									}
-									else if (ch == 3)
+									else if (ch == 3 || (0x0B <= ch && ch <= 0x0E))
 									{
 										list = new List<float>(4);
 										for (int i = 0; i < data.Length; i += 2)
@@ -251,7 +251,7 @@ namespace Lorbetia._201x.Bm.BmxCs
 			{
 				get
 				{
-					if (Mode == BranchMode.SWITCH && !Skip) return true;
+					if (Mode == BranchMode.SWITCH) return !Skip && Now != null;
 					if (Now == null || Generated == Now) return true;
 					if (Now < 0) return -Generated != Now;
 					return false;

@@ -418,23 +418,22 @@ namespace Lorbetia._201x.Bm.BmxCs
 		    });
 		}
 
-		// Channels 10 to 13 are mapped to layer types 1 to 4, so channel 10 produces an event both
-		// here and in the Layer2 block above.
+		// Channels 0B to 0E set the opacity of layer types 1 to 4.
 		for (int ch = 0; ch < 4; ch++)
 		{
-		    BmxScore.Channel c = s[10 + ch];
+		    BmxScore.Channel c = s[0x0B + ch];
 		    if (c.Size == 0) { continue; }
 		    int layer = ch;
 		    ProceedEvent(c[i], barsize, times, delegate(double _sec, double _pos, float _data)
 		    {
-			bga.Add(new BgaEvent(barStartSec + _sec, barStartPos + _pos, (BgaEvent.EventType)(1 + layer), (int)_data));
+			bga.Add(new BgaEvent(barStartSec + _sec, barStartPos + _pos, (BgaEvent.EventType)(1 + layer), BgaEvent.ActionType.Alpha, (int)_data));
 		    });
 		}
 
-		// ARGB
+		// ARGB : channels A1 to A4 set the colour of layer types 1 to 4.
 		for (int ch = 0; ch < 4; ch++)
 		{
-		    BmxScore.Channel c = s[10 + ch];
+		    BmxScore.Channel c = s[0xA1 + ch];
 		    if (c.Size == 0) { continue; }
 		    int layer = ch;
 		    ProceedEvent(c[i], barsize, times, delegate(double _sec, double _pos, float _data)
@@ -448,7 +447,7 @@ namespace Lorbetia._201x.Bm.BmxCs
 			int color = 0;
 			for (int k = 0; k < 4; k++)
 			    color = (color << 8) + int.Parse(argb[k]);
-			bga.Add(new BgaEvent(barStartSec + _sec, barStartPos + _pos, (BgaEvent.EventType)(1 + layer), color));
+			bga.Add(new BgaEvent(barStartSec + _sec, barStartPos + _pos, (BgaEvent.EventType)(1 + layer), BgaEvent.ActionType.Argb, color));
 		    });
 		}
 
@@ -549,8 +548,8 @@ namespace Lorbetia._201x.Bm.BmxCs
 		// up on a common grid. Each event slot spans bpmsize units, and each tempo slot spans cnt
 		// units.
 		int normIdx = 0;
-		// 現在の小節における仮想ノート番号が次の仮想BPM位置より後なら、次の位置を参照する
-		for (; (bpmIdx + 1) * cnt < i * bpmsize; bpmIdx++)
+		// 現在の区分の終わりより前に次の仮想BPM位置があれば、次の位置を参照する
+		for (; (bpmIdx + 1) * cnt < (i + 1) * bpmsize; bpmIdx++)
 		{ // 次の区分列までに掛かる区分数
 		    // This counts the virtual units left before the next tempo boundary, which are timed
 		    // at the tempo in effect before that boundary.
@@ -577,11 +576,10 @@ namespace Lorbetia._201x.Bm.BmxCs
 			// the next slot.
 			addAction(addsec, i * barlen / cnt, item);
 		    }
-		    // An empty slot (null items) keeps its duration in summationAddSec, and that time is
-		    // added to addsec when the next non-empty slot is emitted.
-		    addsec += summationAddSec;
-		    summationAddSec = 0.0;
 		}
+		// An empty slot (null items) adds its duration too, so the next slot starts after it.
+		addsec += summationAddSec;
+		summationAddSec = 0.0;
 	    }
 	}
 
@@ -610,8 +608,8 @@ namespace Lorbetia._201x.Bm.BmxCs
 	    for (int i = 0; i < cnt; i++)
 	    {
 		int normIdx = 0;
-		// 現在の小節における仮想ノート番号が次の仮想BPM位置より後なら、次の位置を参照する
-		for (; (bpmIdx + 1) * cnt < i * bpmsize; bpmIdx++)
+		// 現在の区分の終わりより前に次の仮想BPM位置があれば、次の位置を参照する
+		for (; (bpmIdx + 1) * cnt < (i + 1) * bpmsize; bpmIdx++)
 		{ // 次の区分列までに掛かる区分数
 		    int next = ((bpmIdx + 1) * cnt - (normIdx + i * bpmsize));
 		    // 加算する秒の算出
@@ -631,13 +629,13 @@ namespace Lorbetia._201x.Bm.BmxCs
 		{
 		    foreach (float item in items)
 		    {
-			// The stop callback receives the tempo of the segment that the slot's time falls in,
-			// so the STOP length is scaled by that tempo.
+			// The stop callback receives the tempo in effect at the end of the slot, so the STOP
+			// length is scaled by that tempo.
 			addAction(addsec, i * barlen / cnt, item, bpmChange[bpmIdx]);
 		    }
-		    addsec += summationAddSec;
-		    summationAddSec = 0.0;
 		}
+		addsec += summationAddSec;
+		summationAddSec = 0.0;
 	    }
 	}
 
