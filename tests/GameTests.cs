@@ -102,17 +102,14 @@ namespace Lorbetia.Tests
             using (var core = GameRunner.Start(game))
             {
                 System.Windows.Forms.Cursor.Position = core.Form.PointToScreen(new System.Drawing.Point(400, 300));
-                int before = -1, after = -1;
-                GameRunner.Frames(core, 31, f =>
-                {
-                    if (f == 28) before = Lorbetia._201x.MiniGame.YukiYoke.Yuki.ActiveYukiCount;
-                    if (f == 29) after = Lorbetia._201x.MiniGame.YukiYoke.Yuki.ActiveYukiCount;
-                });
+                // The count is shared by every game made in this process, so only its changes count.
+                var counts = new int[31];
+                GameRunner.Frames(core, 31, f => counts[f] = Lorbetia._201x.MiniGame.YukiYoke.Yuki.ActiveYukiCount);
                 var player = Field<Lorbetia._201x.MiniGame.YukiYoke.Player>(game, "player");
                 Assert.Equal(new[] { 400, 300 }, new[] { player.X, player.Y });
                 Assert.Equal(30000, player.Temperature);
-                Assert.Equal(0, before);
-                Assert.Equal(2, after);
+                Assert.Equal(counts[0], counts[28]);
+                Assert.Equal(counts[28] + 2, counts[29]);
                 game.Terminate();
             }
         }

@@ -176,23 +176,28 @@ public class ProbeGame : IGame {
         [Fact]
         public void AGameTimerSkipsPresentingTheFramesThatAreLate()
         {
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
             using (var core = TestWindow.NewCore())
             {
-                var timer = new GameTimer(20);
+                var timer = new GameTimer(10);
                 var skipped = new bool[8];
+                var watch = new System.Diagnostics.Stopwatch();
                 core.MainLoop += () =>
                 {
-                    // Frame 2 takes 120 ms of its 50, so it and the next one are late.
-                    if (core.TickCount == 2) System.Threading.Thread.Sleep(120);
+                    // Two frames show the window first; then frame 2 of the paced ones takes 250
+                    // ms of its 100, so it and the next one are late.
+                    int frame = core.TickCount - 2;
+                    if (frame == -1) { timer.UpdateStartPoint(); watch.Start(); }
+                    if (frame < 0) return;
+                    if (frame == 2) System.Threading.Thread.Sleep(250);
                     core.FrameSkip = timer.Wait() < 0;
-                    skipped[core.TickCount] = core.FrameSkip;
-                    if (core.TickCount == 7) core.StopFlag = true;
+                    skipped[frame] = core.FrameSkip;
+                    if (frame == 7) core.StopFlag = true;
                 };
-                var watch = System.Diagnostics.Stopwatch.StartNew();
-                timer.UpdateStartPoint();
                 core.Run();
                 Assert.Equal(new[] { false, false, true, true, false, false, false, false }, skipped);
-                Assert.InRange(watch.ElapsedMilliseconds, 390, 700);
+                Assert.InRange(watch.ElapsedMilliseconds, 790, 1200);
             }
         }
     }
