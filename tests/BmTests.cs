@@ -262,7 +262,7 @@ namespace Lorbetia.Tests
                 Assert.NotNull(player.GetSound(1));
                 Assert.NotNull(player.GetSound(2));
                 Assert.Null(player.GetSound(3));
-                var errors = (List<BmxLoadError>)typeof(BmxPlayer).GetField("errors", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(player);
+                var errors = GameRunner.Private<List<BmxLoadError>>(player, "errors");
                 Assert.Equal(new[] { "WAV03", "WAV04", "BMP01" }, errors.Select(e => e.Header));
                 player.Dispose();
             }

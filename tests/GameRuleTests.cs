@@ -1,7 +1,5 @@
 using System;
-using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Lorbetia._201x.Snow;
 using Lorbetia._201x.MiniGame.YukiYoke;
@@ -14,11 +12,6 @@ namespace Lorbetia.Tests
 {
     public class GameRuleTests
     {
-        static T Get<T>(object o, string name)
-        {
-            return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-        }
-
         [Fact]
         public void SnowdropsCursorStopsAtTheFieldsEdges()
         {
@@ -104,8 +97,8 @@ namespace Lorbetia.Tests
             {
                 System.Windows.Forms.Cursor.Position = core.Form.PointToScreen(new System.Drawing.Point(400, 300));
                 game.Run();
-                var player = Get<Player>(game, "player");
-                var flake = Get<Yuki[]>(game, "yuki")[0];
+                var player = GameRunner.Private<Player>(game, "player");
+                var flake = GameRunner.Private<Yuki[]>(game, "yuki")[0];
                 Action hit = () => { flake.Enabled = true; flake.X = player.X + 5; flake.Y = player.Y; game.Run(); };
 
                 hit();
@@ -141,10 +134,10 @@ namespace Lorbetia.Tests
             {
                 System.Windows.Forms.Cursor.Position = core.Form.PointToScreen(new System.Drawing.Point(400, 300));
                 for (int frame = 1; frame < 600; frame++) game.Run();
-                Assert.Equal(2, Get<int>(game, "interval"));
+                Assert.Equal(2, GameRunner.Private<int>(game, "interval"));
                 Assert.Equal(0f, Statics.Rank);
                 game.Run();
-                Assert.Equal(3, Get<int>(game, "interval"));
+                Assert.Equal(3, GameRunner.Private<int>(game, "interval"));
                 Assert.Equal(0.125f, Statics.Rank);
                 game.Terminate();
             }
@@ -154,14 +147,11 @@ namespace Lorbetia.Tests
         public void TheCastanetClapsOnThePressOnlyAndReopensOverFiveFrames()
         {
             var game = Lorbetia._201x.MiniGame.Castanet.GameMain.GameInfo.GameStarter();
-            var output = new StringWriter();
-            var stdout = Console.Out;
-            Console.SetOut(output);
-            try
+            var plays = GameRunner.Plays(() =>
             {
                 using (var core = GameRunner.Start(game))
                 {
-                    var twist = Get<PosZYAxisModelTransform>(game, "transform");
+                    var twist = GameRunner.Private<PosZYAxisModelTransform>(game, "transform");
                     var seen = new float[20];
                     GameRunner.Frames(core, 20, f =>
                     {
@@ -177,12 +167,8 @@ namespace Lorbetia.Tests
                     Assert.Equal(seen[15], seen[19]);
                     game.Terminate();
                 }
-            }
-            finally
-            {
-                Console.SetOut(stdout);
-            }
-            Assert.Single(output.ToString().Split('\n'), l => l.StartsWith("play "));
+            });
+            Assert.Single(plays);
         }
     }
 }

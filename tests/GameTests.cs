@@ -1,7 +1,5 @@
 using System;
-using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Lorbetia._201x;
 using Lorbetia._201x.Snow;
@@ -12,11 +10,6 @@ namespace Lorbetia.Tests
 {
     public class GameJobTests
     {
-        static T Field<T>(object game, string name)
-        {
-            return (T)game.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(game);
-        }
-
         [Fact]
         public void SnowdropsMovesTheCursorAndRotatesItsThreeBlocks()
         {
@@ -71,10 +64,7 @@ namespace Lorbetia.Tests
         public void TheCastanetClapsOncePerKeyPress()
         {
             var game = Lorbetia._201x.MiniGame.Castanet.GameMain.GameInfo.GameStarter();
-            var output = new StringWriter();
-            var stdout = Console.Out;
-            Console.SetOut(output);
-            try
+            var plays = GameRunner.Plays(() =>
             {
                 using (var core = GameRunner.Start(game))
                 {
@@ -85,12 +75,7 @@ namespace Lorbetia.Tests
                     });
                     game.Terminate();
                 }
-            }
-            finally
-            {
-                Console.SetOut(stdout);
-            }
-            var plays = output.ToString().Split('\n').Where(l => l.StartsWith("play ")).ToArray();
+            });
             Assert.Equal(2, plays.Length);
             Assert.EndsWith("castanet.wav", plays[0].Trim());
         }
@@ -105,7 +90,7 @@ namespace Lorbetia.Tests
                 // The count is shared by every game made in this process, so only its changes count.
                 var counts = new int[31];
                 GameRunner.Frames(core, 31, f => counts[f] = Lorbetia._201x.MiniGame.YukiYoke.Yuki.ActiveYukiCount);
-                var player = Field<Lorbetia._201x.MiniGame.YukiYoke.Player>(game, "player");
+                var player = GameRunner.Private<Lorbetia._201x.MiniGame.YukiYoke.Player>(game, "player");
                 Assert.Equal(new[] { 400, 300 }, new[] { player.X, player.Y });
                 Assert.Equal(30000, player.Temperature);
                 Assert.Equal(counts[0], counts[28]);

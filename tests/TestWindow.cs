@@ -57,6 +57,30 @@ namespace Lorbetia.Tests
             return core;
         }
 
+        public static T Private<T>(object o, string name)
+        {
+            return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+        }
+
+        /// <summary>
+        /// The lines "play ..." that the library printed while run ran.
+        /// </summary>
+        public static string[] Plays(Action run)
+        {
+            var output = new System.IO.StringWriter();
+            var stdout = Console.Out;
+            Console.SetOut(output);
+            try
+            {
+                run();
+            }
+            finally
+            {
+                Console.SetOut(stdout);
+            }
+            return Array.FindAll(output.ToString().Split('\n'), l => l.StartsWith("play "));
+        }
+
         /// <summary>
         /// Runs count frames; perFrame is called after the game's own step with the frame number.
         /// </summary>
