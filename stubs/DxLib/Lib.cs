@@ -103,6 +103,17 @@ namespace Lorbetia.DxLib {
 		}
 
 		static int NewHandle() => nextHandle++;
+		/// <summary>
+		/// Changes the state kept for a handle; -1 when the handle is unknown.
+		/// </summary>
+		static int Change<T>( Dictionary<int, T> table, int hnd, Action<T> act ) {
+			lock ( sync ) {
+				T state;
+				if ( !table.TryGetValue( hnd, out state ) ) return -1;
+				act( state );
+				return 0;
+			}
+		}
 		static string LocalPath( string file ) => file.Replace( '\\', Path.DirectorySeparatorChar );
 		#endregion
 
@@ -589,23 +600,13 @@ namespace Lorbetia.DxLib {
 		/// sound counts as playing until it is stopped.
 		/// </summary>
 		public static int PlaySoundMem( int soundHandle, int playType, int topPositionFlag ) {
-			lock ( sync ) {
-				SoundState s;
-				if ( !sounds.TryGetValue( soundHandle, out s ) ) return -1;
+			return Change( sounds, soundHandle, s => {
 				s.Playing = true;
 				Console.Out.WriteLine( "play " + s.File );
 				Console.Out.Flush();
-				return 0;
-			}
+			} );
 		}
-		public static int StopSoundMem( int soundHandle ) {
-			lock ( sync ) {
-				SoundState s;
-				if ( !sounds.TryGetValue( soundHandle, out s ) ) return -1;
-				s.Playing = false;
-				return 0;
-			}
-		}
+		public static int StopSoundMem( int soundHandle ) => Change( sounds, soundHandle, s => s.Playing = false );
 		public static int CheckSoundMem( int soundHandle ) {
 			lock ( sync ) {
 				SoundState s;
@@ -614,22 +615,8 @@ namespace Lorbetia.DxLib {
 			}
 		}
 		public static int CheckStreamSoundMem( int soundHandle ) => CheckSoundMem( soundHandle );
-		public static int SetVolumeSoundMem( int volumePal, int soundHandle ) {
-			lock ( sync ) {
-				SoundState s;
-				if ( !sounds.TryGetValue( soundHandle, out s ) ) return -1;
-				s.Volume = volumePal;
-				return 0;
-			}
-		}
-		public static int SetPanSoundMem( int panPal, int soundHandle ) {
-			lock ( sync ) {
-				SoundState s;
-				if ( !sounds.TryGetValue( soundHandle, out s ) ) return -1;
-				s.Pan = panPal;
-				return 0;
-			}
-		}
+		public static int SetVolumeSoundMem( int volumePal, int soundHandle ) => Change( sounds, soundHandle, s => s.Volume = volumePal );
+		public static int SetPanSoundMem( int panPal, int soundHandle ) => Change( sounds, soundHandle, s => s.Pan = panPal );
 		#endregion
 
 		#region 動画
@@ -641,17 +628,9 @@ namespace Lorbetia.DxLib {
 				return hnd;
 			}
 		}
-		static int Movie( int hnd, Action<MovieState> act ) {
-			lock ( sync ) {
-				MovieState m;
-				if ( !movies.TryGetValue( hnd, out m ) ) return -1;
-				act( m );
-				return 0;
-			}
-		}
-		public static int PlayMovieToGraph( int graphHandle ) => Movie( graphHandle, m => m.Playing = true );
-		public static int PauseMovieToGraph( int graphHandle ) => Movie( graphHandle, m => m.Playing = false );
-		public static int SeekMovieToGraph( int graphHandle, int time ) => Movie( graphHandle, m => m.Position = time );
+		public static int PlayMovieToGraph( int graphHandle ) => Change( movies, graphHandle, m => m.Playing = true );
+		public static int PauseMovieToGraph( int graphHandle ) => Change( movies, graphHandle, m => m.Playing = false );
+		public static int SeekMovieToGraph( int graphHandle, int time ) => Change( movies, graphHandle, m => m.Position = time );
 		public static int TellMovieToGraph( int graphHandle ) {
 			lock ( sync ) {
 				MovieState m;
@@ -744,14 +723,7 @@ namespace Lorbetia.DxLib {
 			ModelState m;
 			return models.TryGetValue( mHandle, out m ) ? m : null;
 		}
-		static int Set( int mHandle, string key, object value ) {
-			lock ( sync ) {
-				var m = Model( mHandle );
-				if ( m == null ) return -1;
-				m.Values[key] = value;
-				return 0;
-			}
-		}
+		static int Set( int mHandle, string key, object value ) => Change( models, mHandle, m => m.Values[key] = value );
 		static T Get<T>( int mHandle, string key ) {
 			lock ( sync ) {
 				var m = Model( mHandle );
@@ -780,14 +752,7 @@ namespace Lorbetia.DxLib {
 				return m == null ? -1 : m.Materials;
 			}
 		}
-		public static int MV1SetVisible( int mHandle, int visibleFlag ) {
-			lock ( sync ) {
-				var m = Model( mHandle );
-				if ( m == null ) return -1;
-				m.Visible = visibleFlag;
-				return 0;
-			}
-		}
+		public static int MV1SetVisible( int mHandle, int visibleFlag ) => Change( models, mHandle, m => m.Visible = visibleFlag );
 		public static int MV1GetVisible( int mHandle ) {
 			lock ( sync ) {
 				var m = Model( mHandle );
