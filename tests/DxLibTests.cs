@@ -161,6 +161,26 @@ namespace Lorbetia.Tests
         }
     }
 
+    public class SoundTests : IDisposable
+    {
+        Core core = TestWindow.NewCore();
+        public void Dispose() { core.Dispose(); }
+
+        [Fact]
+        public void OnlyALoadedSoundThatWasPlayedIsPlaying()
+        {
+            var file = Path.GetTempFileName();
+            var sound = new Lorbetia.DxLib.Sounds.Sound(file);
+            Assert.False(sound.Playing);
+            sound.Play(true);
+            Assert.True(sound.Playing);
+            sound.Dispose();
+            Assert.False(sound.Playing);
+            Assert.False(new Lorbetia.DxLib.Sounds.Sound("no-such-sound.wav").Playing);
+            File.Delete(file);
+        }
+    }
+
     public class ModelTests : IDisposable
     {
         Core core = TestWindow.NewCore();

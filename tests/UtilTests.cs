@@ -21,12 +21,12 @@ namespace Lorbetia.Tests
         [Fact]
         public void ReadTokenSplitsWordsNumbersQuotesAndSymbols()
         {
-            var src = "  ab1 12.5.3 \"x y\"+";
+            var src = "  ab1 12.5.3 .5.3 \"x y\"+";
             int p = 0;
             var tokens = new List<string>();
             string t;
             while ((t = src.ReadToken(ref p)) != null) tokens.Add(t);
-            Assert.Equal(new[] { "ab1", "12.5", ".3", "\"x y\"", "+" }, tokens);
+            Assert.Equal(new[] { "ab1", "12.5", ".3", ".5", ".3", "\"x y\"", "+" }, tokens);
             Assert.Equal(src.Length, p);
         }
 
@@ -36,6 +36,8 @@ namespace Lorbetia.Tests
             Assert.Equal(Tuple.Create(2, 2), "ab\r\ncd".IndexToLineColumn(5));
             Assert.Equal(Tuple.Create(1, 3), "abc".IndexToLineColumn(2));
             Assert.Equal(Tuple.Create(3, 1), "a\nb\nc".IndexToLineColumn(4));
+            // An LF before a later CR is a break of its own.
+            Assert.Equal(Tuple.Create(4, 1), "a\nb\nc\r\nd".IndexToLineColumn(7));
         }
     }
 
@@ -52,6 +54,13 @@ namespace Lorbetia.Tests
             Assert.Equal(new[] { "a", "==", "=", "3" }, list.GetRange(0, 4).ConvertAll(x => x.Word));
             Assert.Equal(new[] { 0, 1, 2, 0 }, list.GetRange(0, 4).ConvertAll(x => x.Tag));
             Assert.Equal(2, list[1].Index);
+
+            // A fallback token gets its start too, and a number starting with '.' ends at the next '.'.
+            e = Token<int>.Split("x == 3 =y .5.3", new Dictionary<string, int> { { "^==", 1 }, { "^=", 2 }, { "^[0-9]+", 3 } });
+            list.Clear();
+            while (e.MoveNext() && e.Current != null) list.Add(e.Current);
+            Assert.Equal(new[] { "x", "==", "3", "=", "y", ".5", ".3" }, list.ConvertAll(x => x.Word));
+            Assert.Equal(8, list[4].Index);
         }
     }
 
@@ -69,7 +78,7 @@ namespace Lorbetia.Tests
         [Fact]
         public void OutOfRangeThrows()
         {
-            Assert.Throws<ArgumentException>(() => Thermo.GetColor(-0.1));
+            Assert.Throws<ArgumentException>(() => Thermo.GetSimpleColor(-0.5));
             Assert.Throws<ArgumentException>(() => Thermo.GetColor(1.1));
             Assert.Throws<ArgumentException>(() => Thermo.GetColor(double.NaN));
         }
@@ -103,6 +112,10 @@ namespace Lorbetia.Tests
             var made = pool.Get(true);
             Assert.NotNull(made);
             Assert.Single(pool.Actives);
+
+            // One taken from a non-empty pool is active too.
+            pool = new Pool<Item>(1);
+            Assert.Same(pool.Get(true), pool.Actives[0]);
         }
     }
 

@@ -44,7 +44,7 @@ namespace Lorbetia.Util {
 			T retObj = null;
 			if (pool.Count > 0)
 			{
-				retObj = pool.Dequeue();
+				active.Add(retObj = pool.Dequeue());
 			}
 			else if (createFlag)
 			{

@@ -56,6 +56,8 @@ namespace Lorbetia.Util {
 				chk = (c) => Char.IsLetterOrDigit(c);
 			else
 				chk = (c) => false;
+			if (src[p] == '.')
+				chk(src[p]);
 
 			char lastChar;
 			do 
@@ -66,8 +68,8 @@ namespace Lorbetia.Util {
 		}
 
 		/// <summary>
-		/// Line and column are both 1-based. For "ab\r\ncd" at index 5, Max picks the '\n', so CRLF
-		/// counts as one break and the result is (2, 2).
+		/// Line and column are both 1-based. The nearer break counts, and an LF right after a CR is
+		/// skipped with it, so for "ab\r\ncd" at index 5 CRLF counts as one break and the result is (2, 2).
 		/// </summary>
 		public static Tuple<int,int> IndexToLineColumn(this string src ,int index){
 			int line=1;
@@ -75,10 +77,11 @@ namespace Lorbetia.Util {
 			while(true){
 				int cr = src.IndexOf('\r',p , index-p);
 				int lf = src.IndexOf('\n',p , index-p);
-				int pos =Math.Max(cr, lf);
+				int pos =(cr < 0 || (lf >= 0 && lf < cr)) ? lf : cr;
 				if(pos < 0)break;
 				line ++;
 				p = pos + 1;
+				if(pos == cr && lf == cr + 1)p++;
 			}
 			return new Tuple<int,int>(line, index-p+1);
 		}

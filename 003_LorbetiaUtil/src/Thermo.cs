@@ -10,7 +10,8 @@ namespace Lorbetia.Util {
 		public static SimpleColor GetSimpleColor(double val){
 			// This gives seven bands, each ramping one channel: black, blue, cyan, green, yellow,
 			// red, magenta, white. For example, 0.5 becomes 3.5, giving (127,255,0).
-			val *= 7.0;
+			// A negative value becomes NaN, which no band takes, so it reaches the throw at the end.
+			val = 0.0 <= val ? val * 7.0 : double.NaN;
 			if(0.0 <= val && val < 1.0)
 				return new SimpleColor(0,0,(int)(val*255.0));
 

@@ -67,6 +67,8 @@ namespace Lorbetia.Util{
 				chk = (c) => Char.IsLetterOrDigit(c);
 			else
 				chk = (c) => false;
+			if (src[p] == '.')
+				chk(src[p]);
 			
 			char lastChar;
 			do 
@@ -74,7 +76,7 @@ namespace Lorbetia.Util{
 			while (src.Length > p && chk(src[p]));
 
 			// Text that no pattern matches falls back to the character rules with the default tag.
-			return new Token<T>{Word=word.ToString(), Tag=default(T)};
+			return new Token<T>{Word=word.ToString(), Index=index, Tag=default(T)};
 		}
 	}
 }

@@ -69,7 +69,7 @@ namespace Lorbetia.DxLib.Sounds
 
 		public bool Playing
 		{
-			get { return Lib.CheckSoundMem( Handle ) != Lib.FALSE; }
+			get { return Lib.CheckSoundMem( Handle ) > 0; }
 		}
 	}
 }
