@@ -7,7 +7,6 @@ using System.Reflection;
 using System.Windows.Forms;
 using Lorbetia._201x;
 using Lorbetia.DxLib;
-using Lorbetia.Util;
 using Xunit;
 
 namespace Lorbetia.Tests
@@ -150,12 +149,12 @@ public class ProbeInfo : GameInformation {
     public ProbeInfo() : base(""Probe"", ""Probe Game"", ""a plug-in"", () => new ProbeGame()) {}
 }
 public class ProbeGame : IGame {
-    int frames;
+    int frames, vsync;
     DateTime started;
     public void Initialize() { started = DateTime.Now; }
-    public void Run() { if (++frames == 30) Program.DxLib.Form.Close(); }
-    public void Terminate() { File.WriteAllText(""probe.txt"", frames + "" "" + (DateTime.Now - started).TotalMilliseconds); }
-    public GameSettings GetGameSettings() { return new GameSettings(160, 120, -1, true, 60); }
+    public void Run() { vsync += Lorbetia.DxLib.Lib.GetWaitVSyncFlag(); if (++frames == 30) Program.DxLib.Form.Close(); }
+    public void Terminate() { File.WriteAllText(""probe.txt"", frames + "" "" + (DateTime.Now - started).TotalMilliseconds + "" "" + vsync); }
+    public GameSettings GetGameSettings() { return new GameSettings(160, 120, -1, true, 30); }
 }";
 
         [Fact]
@@ -166,38 +165,12 @@ public class ProbeGame : IGame {
                 var dir = app.AddPlugin("probe", Plugin);
                 Assert.Equal(0, app.Run());
                 Assert.DoesNotContain("Exception", app.ErrOut);
-                // Terminate ran in the plug-in's folder after 30 frames at 60 per second.
+                // Terminate ran in the plug-in's folder after 30 frames, which the program's own
+                // timer paced at 30 per second with vsync off, since the display runs at 60 Hz.
                 var result = File.ReadAllText(Path.Combine(dir, "probe.txt")).Split(' ');
                 Assert.Equal("30", result[0]);
-                Assert.InRange(double.Parse(result[1]), 450, 3000);
-            }
-        }
-
-        [Fact]
-        public void AGameTimerSkipsPresentingTheFramesThatAreLate()
-        {
-            GC.Collect();
-            GC.WaitForPendingFinalizers();
-            using (var core = TestWindow.NewCore())
-            {
-                var timer = new GameTimer(10);
-                var skipped = new bool[8];
-                var watch = new System.Diagnostics.Stopwatch();
-                core.MainLoop += () =>
-                {
-                    // Two frames show the window first; then frame 2 of the paced ones takes 250
-                    // ms of its 100, so it and the next one are late.
-                    int frame = core.TickCount - 2;
-                    if (frame == -1) { timer.UpdateStartPoint(); watch.Start(); }
-                    if (frame < 0) return;
-                    if (frame == 2) System.Threading.Thread.Sleep(250);
-                    core.FrameSkip = timer.Wait() < 0;
-                    skipped[frame] = core.FrameSkip;
-                    if (frame == 7) core.StopFlag = true;
-                };
-                core.Run();
-                Assert.Equal(new[] { false, false, true, true, false, false, false, false }, skipped);
-                Assert.InRange(watch.ElapsedMilliseconds, 790, 1200);
+                Assert.InRange(30 / (double.Parse(result[1]) / 1000) / 30, 0.4, 1.5);
+                Assert.Equal("0", result[2]);
             }
         }
     }

@@ -68,6 +68,12 @@ namespace Lorbetia.DxLib {
 		static int blendMode, blendParam = 255;
 		static int brightR = 255, brightG = 255, brightB = 255;
 		static int vsync;
+		static bool windowMode;
+		/// <summary>
+		/// There is no display device: the stand-in display runs at 60 Hz, and only full screen
+		/// switches it to the rate given to SetGraphMode.
+		/// </summary>
+		const int DisplayRefreshRate = 60;
 		static double nextFlip;
 		static Vector cameraPosition, cameraTarget, cameraUp = new Vector { y = 1 };
 		static Font font;
@@ -118,7 +124,12 @@ namespace Lorbetia.DxLib {
 		#endregion
 
 		#region 初期化と終了
-		public static int ChangeWindowMode( int flag ) => 0;
+		public static int ChangeWindowMode( int flag ) {
+			lock ( sync ) {
+				windowMode = flag != FALSE;
+				return 0;
+			}
+		}
 		public static int SetOutApplicationLogValidFlag( int flag ) => 0;
 		public static int SetMultiThreadFlag( int flag ) => 0;
 		public static int SetGraphMode( int width, int height, int colorBitDepth, int rate ) {
@@ -198,7 +209,7 @@ namespace Lorbetia.DxLib {
 		public static int GetNowCount() => ( int )clock.ElapsedMilliseconds;
 		public static long GetNowHiPerformanceCount() => clock.ElapsedTicks * 1000000 / Stopwatch.Frequency;
 		public static int GetRefreshRate() {
-			lock ( sync ) return refreshRate;
+			lock ( sync ) return windowMode ? DisplayRefreshRate : refreshRate;
 		}
 		public static int GetScreenBitDepth() => 32;
 		public static int SetWaitVSyncFlag( int flag ) {
@@ -250,7 +261,7 @@ namespace Lorbetia.DxLib {
 				if ( vsync == 0 ) {
 					wait = 0;
 				} else {
-					double period = 1000.0 / refreshRate, now = clock.Elapsed.TotalMilliseconds;
+					double period = 1000.0 / GetRefreshRate(), now = clock.Elapsed.TotalMilliseconds;
 					if ( nextFlip < now - period ) nextFlip = now;
 					wait = nextFlip - now;
 					nextFlip += period;
