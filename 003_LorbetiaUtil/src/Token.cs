@@ -27,7 +27,6 @@ namespace Lorbetia.Util{
 		}
 		
 		static Token<T> ReadToken(StringBuilder src, IDictionary<string,T> dic, IDictionary<string,Regex> regexList, ref int p) {
-			StringBuilder word = new StringBuilder();
 			while (src.Length > p && Char.IsWhiteSpace(src[p]))
 				p++;
 			if (p == src.Length)
@@ -52,31 +51,12 @@ namespace Lorbetia.Util{
 					return new Token<T> { Word = m.Captures[0].Value, Index=index, Tag=kvp.Value  };
 				}
 			}
-			Predicate<char> chk = (c) => true;
-			if (src[p] == '"')
-				chk = (c) => { if (c == '"') { chk = (cc) => false; } return true; };
-			else if (Char.IsDigit(src[p]) || src[p]=='.')
-				chk = (c) => {
-					if (c=='.') {
-						var oldchk = chk;
-						chk= (cc) => cc!='.' && oldchk(cc);
-					}
-					return Char.IsDigit(c) || c=='.';
-				};//二つ目の'.'は使用禁止
-			else if (Char.IsLetter(src[p]))
-				chk = (c) => Char.IsLetterOrDigit(c);
-			else
-				chk = (c) => false;
-			if (src[p] == '.')
-				chk(src[p]);
-			
-			char lastChar;
-			do 
-				word.Append(lastChar=src[p++]);
-			while (src.Length > p && chk(src[p]));
-
-			// Text that no pattern matches falls back to the character rules with the default tag.
-			return new Token<T>{Word=word.ToString(), Index=index, Tag=default(T)};
+			// Text that no pattern matches falls back to StringHelper.ReadToken's character rules with
+			// the default tag.
+			int q = 0;
+			string word = data.ReadToken(ref q);
+			p += q;
+			return new Token<T>{Word=word, Index=index, Tag=default(T)};
 		}
 	}
 }
