@@ -94,6 +94,50 @@ namespace Lorbetia.Tests
                     Assert.InRange(times[i], expected[i] - 0.05, expected[i] + 0.1);
             }
         }
+
+        [Fact]
+        public void AnAbortedLoadIsNotReportedCompleted()
+        {
+            using (var chart = new Chart("#WAV01 a.wav\n#BMP01 b.bmp\n", "a.wav"))
+            using (TestWindow.NewCore())
+            {
+                var set = new MusicSet(chart.File);
+                set.LoadBmx();
+                BmxPlayer.AsyncLoader loader;
+                // The sound thread waits on the library's lock at its first file until the abort.
+                using (Lorbetia.DxLib.Lib.Lock())
+                {
+                    loader = BmxPlayer.LoadAsync(set);
+                    loader.Abort();
+                }
+                Thread.Sleep(500);
+                Assert.False(loader.Completed);
+                Assert.Null(loader.Instance);
+            }
+        }
+
+        [Fact]
+        public void CancelingTheChartSelectionEndsTheGameWithoutAnError()
+        {
+            var game = GameMain.GameInfo.GameStarter();
+            // Closes the open-file dialog as soon as it shows, as its Cancel button does.
+            using (var timer = new System.Windows.Forms.Timer { Interval = 200 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    foreach (var form in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Where(f => f.Modal).ToArray())
+                        form.Close();
+                };
+                timer.Start();
+                using (var core = GameRunner.Start(game))
+                {
+                    timer.Stop();
+                    GameRunner.Frames(core, 5);
+                    Assert.Equal(0, core.TickCount);
+                    game.Terminate();
+                }
+            }
+        }
     }
 
     public class BmxRuleTests
@@ -192,6 +236,13 @@ namespace Lorbetia.Tests
                 var bpm = table.Score.Where(e => e.Type == ScoreEvent.EventType.ChangeBpm).Select(e => e.Val).ToArray();
                 Assert.Equal(new[] { 120.0, 240.0, 60.0 }, bpm);
             }
+            // An empty slot on channel 08 keeps the tempo of the slot before it.
+            using (var chart = new Chart("#BPM 120\n#BPM01 240\n#00008:0100\n#00001:01010101\n#00101:01\n"))
+            {
+                var table = chart.Table();
+                Assert.Equal(new[] { 0, 0.25, 0.5, 0.75, 1.0 }, Times(table.Sounds));
+                Assert.Equal(2, table.Score.Count(e => e.Type == ScoreEvent.EventType.ChangeBpm));
+            }
         }
 
         [Fact]
@@ -215,6 +266,13 @@ namespace Lorbetia.Tests
                 Assert.Equal(1.0, stop.Val);
                 Assert.Equal(1.0, table.Score.Single(e => e.Type == ScoreEvent.EventType.Resume).Time);
                 Assert.Equal(5.0, table.TimeLength);
+            }
+            // A STOP a third into a bar whose tempo doubles at its middle counts at the first tempo.
+            using (var chart = new Chart("#BPM 120\n#BPM01 240\n#STOP01 48\n#00008:0001\n#00009:000100\n#00101:01\n"))
+            {
+                var table = chart.Table();
+                Assert.Equal(0.5, table.Score.Single(e => e.Type == ScoreEvent.EventType.Stop).Val);
+                Assert.Equal(new[] { 2.0 }, Times(table.Sounds));
             }
         }
 

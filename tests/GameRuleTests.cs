@@ -80,7 +80,7 @@ namespace Lorbetia.Tests
                     if (f == 0) { TestWindow.KeyDown(core, Keys.Up); TestWindow.KeyDown(core, Keys.Left); }
                 });
                 Assert.Equal(200 - player.X, player.Y - 100, 3);
-                Assert.Equal(10 * 4 / 1.4f, player.Y - 100, 3);
+                Assert.Equal(11 * 4 / 1.4f, player.Y - 100, 3);
 
                 player.X = -5; player.Y = 1000;
                 Assert.Equal(new[] { 0f, 575f }, new[] { player.X, player.Y });

@@ -154,6 +154,7 @@ namespace Lorbetia._201x {
                 // Closing the dialog any way other than Start returns Cancel, and the caller
                 // receives null.
                 if (gs.ShowDialog() == DialogResult.Cancel) {
+                    gs.Dispose();
                     return null;
                 }
                 gameInfo = gs.SelectedGame;

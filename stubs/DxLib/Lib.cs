@@ -195,12 +195,13 @@ namespace Lorbetia.DxLib {
 			}
 		}
 		/// <summary>
-		/// 0 while the library runs, -1 after DxLib_End or once its own window is closed.
+		/// 0 while the library runs, -1 after DxLib_End, once its own window is closed, or once
+		/// its window is gone.
 		/// </summary>
 		public static int ProcessMessage() {
 			if ( ownWindow && running ) Application.DoEvents();
 			lock ( sync ) {
-				return running ? 0 : -1;
+				return running && !window.IsDisposed ? 0 : -1;
 			}
 		}
 		#endregion

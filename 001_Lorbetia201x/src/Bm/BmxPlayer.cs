@@ -329,6 +329,7 @@ namespace Lorbetia._201x.Bm
                 // The graph thread publishes completion, so it waits for the sound thread. After a
                 // cancel, the sound thread exits early and Completed stays false.
                 soundThread.Join();
+                if (loader.Canceled) return;
 
                 loader.Instance = player;
                 loader.Completed = true;
@@ -379,6 +380,7 @@ namespace Lorbetia._201x.Bm
         public void Run(SoundPlayer pl)
         {
             this.soundPlayer = pl;
+            this.stopFlag = false;
             if (this.drawer == null) this.drawer = new BgaDrawer(this);
             thread = new Thread(this.ThreadMain) { IsBackground = true, Priority = ThreadPriority.BelowNormal, Name = "BmxPlayer_" + this.GetHashCode().ToString("X8") };
             thread.Start();
@@ -543,16 +545,13 @@ namespace Lorbetia._201x.Bm
                     if (gr == null) continue;
                     this.drawFunction((BgaEvent.EventType)(i + 1), gr.Handle);
                 }
-                if (Miss)
+                if (Miss && layers[3].Index != -1)
                 {
                     var layer = layers[3];
-                    // Returning here skips restoring the bright and blend state.
-                    if (layer.Index == -1) return;
                     Lib.SetDrawBright((layer.Argb >> 16) & 255, (layer.Argb >> 8) & 255, layer.Argb & 255);
                     Lib.SetDrawBlendMode(Lib.DX_BLENDMODE_ALPHA, (layer.Argb >> 24) & 255);
                     var gr = player.graphs[layer.Index] ?? player.movies[layer.Index];
-                    if (gr == null) return;
-                    this.drawFunction(BgaEvent.EventType.Miss, gr.Handle);
+                    if (gr != null) this.drawFunction(BgaEvent.EventType.Miss, gr.Handle);
                 }
                 Lib.SetDrawBright(orgR, orgG, orgB);
 

@@ -54,9 +54,9 @@ BMSプレイヤーを作ろうかと結構頑張った。
             }
             if (set == null)
             {
-                // Exit only posts a quit. Execution continues, so with a null set the next line
-                // throws.
+                // Exit only posts a quit, so nothing more is started here.
                 System.Windows.Forms.Application.Exit();
+                return;
             }
             set.LoadBmx();
             sound = new Bm.SoundPlayer();
@@ -95,6 +95,8 @@ BMSプレイヤーを作ろうかと結構頑張った。
         /// </summary>
         public void Terminate()
         {
+            // Nothing was started when the file selection was canceled.
+            if (loader == null) return;
             loader.Abort();
             if (bmxplay != null)
             {

@@ -63,6 +63,9 @@ namespace Lorbetia._201x.Bm {
             ulong count = 0;
             while (this.stopFlag != true) {
                 if (this.checkFlag) {
+                    // Cleared before draining, so an Enqueue that lands during the drain sets it
+                    // again and is picked up on the next loop.
+                    this.checkFlag = false;
                     SoundMessage snd;
                     while (this.soundQueue.TryDequeue(out snd)) {
                         if (snd.Sound != null) {
@@ -80,9 +83,6 @@ namespace Lorbetia._201x.Bm {
                 if ((count++ % 5000) == 0) {
                     list.RemoveAll(snd => !snd.Sound.Playing);
                 }
-                // Cleared after draining. An Enqueue that lands between the drain and this line
-                // leaves its message waiting until the next Enqueue.
-                this.checkFlag = false;
                 Threading::Thread.Sleep(1);
             }
             

@@ -89,7 +89,7 @@ namespace Lorbetia._201x.Stg
             float realDeltaX, realDeltaY;
             // Diagonal speed is divided by about √2, so at 4 px per frame each axis moves about
             // 2.86 px.
-            if (d >= 2)
+            if (dx != 0 && dy != 0)
             {
                 realDeltaX = dx * MoveSpeed / 1.4f;
                 realDeltaY = dy * MoveSpeed / 1.4f;

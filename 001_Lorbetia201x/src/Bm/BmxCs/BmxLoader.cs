@@ -1,4 +1,5 @@
 using System;using System.Collections.Generic;using System.Collections;using System.Diagnostics;using System.Configuration;using System.Text;using System.IO;using System.Text.RegularExpressions;using System.Globalization;
+using System.Linq;
 
 namespace Lorbetia._201x.Bm.BmxCs
 {
@@ -71,6 +72,7 @@ namespace Lorbetia._201x.Bm.BmxCs
 			}
 
 			// メインループ
+			using (sr)
 			while (!sr.EndOfStream)
 			{
 				string line = sr.ReadLine();
@@ -168,9 +170,9 @@ namespace Lorbetia._201x.Bm.BmxCs
 							break;
 
 						default:
-							if (brackets.Count == 0 || brackets.Peek().Status)
+							if (brackets.All(b => b.Status))
 							{
-								if (n == line.Length) bmx.Header[tag] = "";
+								if (n == line.Length - 1 && !Char.IsWhiteSpace(c) && c != ':') bmx.Header[tag] = "";
 								else if (Char.IsWhiteSpace(c)) bmx.Header[tag] = value;
 								else if (c == ':')
 								{

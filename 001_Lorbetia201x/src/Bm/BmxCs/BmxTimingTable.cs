@@ -206,9 +206,9 @@ namespace Lorbetia._201x.Bm.BmxCs
 		    bpms = new double[sz];
 		    for (int j = 0; j < sz; j++)
 		    {
-			// An empty slot resets to the running tempo at the start of the bar rather than
-			// carrying the previous slot's value forward.
-			if (be[j].Count == 0) { times[j] = unitBpm; continue; }
+			// An empty slot carries the previous slot's tempo forward, or the running tempo for
+			// the first slot.
+			if (be[j].Count == 0) { times[j] = (j == 0 ? unitBpm : times[j - 1]); continue; }
 			double val;
 			// Channel 8 holds indices into the BPM definitions; an index with no parsable
 			// definition gives 0, which then falls through to the inheritance rule below.
@@ -629,9 +629,9 @@ namespace Lorbetia._201x.Bm.BmxCs
 		{
 		    foreach (float item in items)
 		    {
-			// The stop callback receives the tempo in effect at the end of the slot, so the STOP
-			// length is scaled by that tempo.
-			addAction(addsec, i * barlen / cnt, item, bpmChange[bpmIdx]);
+			// The stop callback receives the tempo in effect at the start of the slot, so the
+			// STOP length is scaled by that tempo.
+			addAction(addsec, i * barlen / cnt, item, bpmChange[i * bpmsize / cnt]);
 		    }
 		}
 		addsec += summationAddSec;

@@ -58,13 +58,13 @@ namespace Lorbetia._201x.MiniGame.Castanet
 						#region リズムとブロック一個が読み取れる状態か
 						if (title == "rhythm")
 						{
-							// Rows after "rhythm=" are block lines up to "end"; if the file ends
-							// first, the last row read is never added.
+							// Rows after "rhythm=" are block lines up to "end" or the end of the
+							// file.
 							string bLine = sr.ReadLine();
 
 							List<Block> blocks = new List<Block>();
 
-							while (!sr.EndOfStream && bLine!="end")
+							while (bLine != null && bLine!="end")
 							{
 								blocks.Add(new Block(bLine));
 								bLine = sr.ReadLine();

@@ -248,6 +248,7 @@ namespace Lorbetia._201x.MiniGame.YukiYoke
 		{
 			yukiGraph.Dispose();
 			playerGraph.Dispose();
+			screen.Dispose();
 		}
 
 		/// <summary>
