@@ -137,7 +137,7 @@ namespace Lorbetia.Tests
             TestWindow.KeyDown(core, Keys.Z);
             pad.Update();
             Assert.True(pad.CheckPushed(PadInputButton.KeyZ));
-            Assert.False(pad.Check(PadInputButton.KeyZ));
+            Assert.True(pad.Check(PadInputButton.KeyZ));
             Assert.Equal((int)PadInputButton.KeyZ, pad.Current);
 
             pad.Update();
@@ -147,6 +147,7 @@ namespace Lorbetia.Tests
             TestWindow.KeyUp(core, Keys.Z);
             pad.Update();
             Assert.True(pad.CheckReleased(PadInputButton.KeyZ));
+            Assert.False(pad.Check(PadInputButton.KeyZ));
             pad.Update();
             Assert.False(pad.CheckReleased(PadInputButton.KeyZ));
         }

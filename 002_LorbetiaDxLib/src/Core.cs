@@ -51,6 +51,7 @@ namespace Lorbetia.DxLib {
 		~Core() { Dispose(); }
 		public void Dispose() {
 			Lib.DxLib_End();
+			GC.SuppressFinalize( this );
 		}
 		public void SetBackgroundColor( int r, int g, int b ) {
 			Lib.SetBackgroundColor( r, g, b );

@@ -43,6 +43,7 @@ namespace Lorbetia.DxLib.Graphics3D
 		public void Dispose()
 		{
 			Lib.MV1DeleteModel(Handle);
+			System.GC.SuppressFinalize(this);
 		}
 
 		public string FileName { get; private set; }

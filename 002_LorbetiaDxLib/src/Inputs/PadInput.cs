@@ -10,9 +10,8 @@ namespace Lorbetia.DxLib.Inputs
 
 		public bool Check(PadInputButton btn)
 		{
-			// Check tests prev, so after Update it reports the state read on the previous frame,
-			// not Current.
-			return ((prev & (int)btn) > 0);
+			// Check tests Current, the state read by the last Update.
+			return ((Current & (int)btn) > 0);
 		}
 
 		public bool CheckPushed(PadInputButton btn)
