@@ -61,6 +61,14 @@ namespace Lorbetia.Tests
             while (e.MoveNext() && e.Current != null) list.Add(e.Current);
             Assert.Equal(new[] { "x", "==", "3", "=", "y", ".5", ".3" }, list.ConvertAll(x => x.Word));
             Assert.Equal(8, list[4].Index);
+
+            // A pattern counts only where it matches at the current position, and never when it
+            // matches nothing there.
+            e = Token<int>.Split("a = b", new Dictionary<string, int> { { "[0-9]*", 1 }, { "=", 2 } });
+            list.Clear();
+            for (int i = 0; i < 5 && e.MoveNext() && e.Current != null; i++) list.Add(e.Current);
+            Assert.Equal(new[] { "a", "=", "b" }, list.ConvertAll(x => x.Word));
+            Assert.Equal(new[] { 0, 2, 0 }, list.ConvertAll(x => x.Tag));
         }
     }
 
@@ -142,6 +150,15 @@ namespace Lorbetia.Tests
             stack.Dispose();
             Assert.Equal(new[] { "event", "c", "a" }, log);
             Assert.True(stack.Disposed);
+        }
+    }
+
+    public class StructTests
+    {
+        [Fact]
+        public void ADefaultReferenceValueIsReportedWithoutThrowing()
+        {
+            Assert.True(default(Struct<string>).Initialized);
         }
     }
 

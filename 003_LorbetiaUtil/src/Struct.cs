@@ -9,8 +9,8 @@ namespace Lorbetia.Util {
 		}
 
 		public bool Initialized {
-			// True when Value equals default(T); a null Value throws.
-			get { return Value.Equals(default(T)); }
+			// True when Value equals default(T), a null Value included.
+			get { return Equals(Value, default(T)); }
 		}
 
 		public static implicit operator T(Struct<T> w) {

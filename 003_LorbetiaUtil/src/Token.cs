@@ -35,8 +35,8 @@ namespace Lorbetia.Util{
 			Regex reg;
 			int index = p;
 			string data = src.ToString(p, src.Length - p);
-			// Patterns are tried in dictionary order and the first match wins. p advances by the
-			// match length as if the match began at p.
+			// Patterns are tried in dictionary order and the first non-empty match at p wins; p
+			// advances by the match length.
 			foreach(var kvp in dic){
 				if (regexList.ContainsKey(kvp.Key))
 					reg = regexList[kvp.Key];
@@ -46,7 +46,7 @@ namespace Lorbetia.Util{
 				}
 			
 				Match m = reg.Match(data);
-				if (m.Success){
+				if (m.Success && m.Index == 0 && m.Length > 0){
 					p += m.Captures[0].Length;
 					return new Token<T> { Word = m.Captures[0].Value, Index=index, Tag=kvp.Value  };
 				}

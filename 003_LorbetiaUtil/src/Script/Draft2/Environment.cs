@@ -66,6 +66,8 @@ namespace Lorbetia.Util.Script.Draft2
             public OpResult EvalEnd(Environment env)
             {
                 var block = env.Blockstack.Pop();
+                // The handlers it shares with outer stacks and exports must outlive it.
+                GC.SuppressFinalize(block);
                 // ReturnDataCount values move from the inner block's stack to the enclosing one
                 // before the inner block is dropped.
                 block.Stack.XCopy(env.Current.Stack, this.ReturnDataCount);
@@ -265,8 +267,8 @@ namespace Lorbetia.Util.Script.Draft2
         }
 
         /// <summary>
-        /// The finalizer nulls out every shared handler, including ones that were exported or
-        /// copied to another stack, whenever this block is collected.
+        /// The finalizer nulls out every handler it holds, so a block whose handlers are shared
+        /// with outer stacks or exports has its finalizer suppressed when it is popped.
         /// </summary>
         ~EnvironmentBlock()
         {
@@ -286,8 +288,11 @@ namespace Lorbetia.Util.Script.Draft2
             try
             {
                 // When Value is not IValue<T>, its raw Val is cast and wrapped. A failed cast
-                // returns null, and a null Value still throws.
-                return (this.Value as IValue<T>) ?? new Value<T>((T)this.Value.Val);
+                // returns null, and a null Value still throws. The wrapper does not own Val, so
+                // its finalizer must not dispose it.
+                var wrapped = this.Value as IValue<T>;
+                if (wrapped == null) GC.SuppressFinalize(wrapped = new Value<T>((T)this.Value.Val));
+                return wrapped;
             }
             catch (InvalidCastException)
             {
