@@ -175,24 +175,24 @@ namespace Lorbetia._201x.Bm.BmxCs
 		if (s[2][i] != null && s[2][i].DivisionNum != 0)
 		    barsize = s[2][i][0][0];
 
-		double[] bpms = null;
 		double[] times = null;
+		double[] bpms = null;
 		double barSizeSec = 0.0;
 		if (s[3][i] != null && s[3][i].DivisionNum != 0)
 		{
 		    BmxScore.BarEvent be = s[3][i];
 		    int sz = be.DivisionNum;
-		    times = new double[sz];
 		    bpms = new double[sz];
+		    times = new double[sz];
 		    for (int j = 0; j < sz; j++)
 		    {
 			// An empty or zero slot inherits the previous slot's tempo, or the running tempo for
 			// the first slot, so a tempo is never zero when it reaches CalcUnitSec.
-			if (be[j].Count != 0) { times[j] = be[j][0]; }
-			if (times[j] == 0.0)
+			if (be[j].Count != 0) { bpms[j] = be[j][0]; }
+			if (bpms[j] == 0.0)
 			{
-			    if (j == 0) { times[j] = unitBpm; }
-			    else { times[j] = times[j - 1]; }
+			    if (j == 0) { bpms[j] = unitBpm; }
+			    else { bpms[j] = bpms[j - 1]; }
 			}
 		    }
 		}
@@ -202,60 +202,60 @@ namespace Lorbetia._201x.Bm.BmxCs
 		{
 		    BmxScore.BarEvent be = s[8][i];
 		    int sz = be.DivisionNum;
-		    times = new double[sz];
 		    bpms = new double[sz];
+		    times = new double[sz];
 		    for (int j = 0; j < sz; j++)
 		    {
 			// An empty slot carries the previous slot's tempo forward, or the running tempo for
 			// the first slot.
-			if (be[j].Count == 0) { times[j] = (j == 0 ? unitBpm : times[j - 1]); continue; }
+			if (be[j].Count == 0) { bpms[j] = (j == 0 ? unitBpm : bpms[j - 1]); continue; }
 			double val;
 			// Channel 8 holds indices into the BPM definitions; an index with no parsable
 			// definition gives 0, which then falls through to the inheritance rule below.
 			if (!double.TryParse(h.GetBPM((int)be[j][0]), out val)) { val = 0; }
-			times[j] = val;
+			bpms[j] = val;
 
-			if (times[j] == 0.0)
+			if (bpms[j] == 0.0)
 			{
-			    if (j == 0) { times[j] = unitBpm; }
-			    else { times[j] = times[j - 1]; }
+			    if (j == 0) { bpms[j] = unitBpm; }
+			    else { bpms[j] = bpms[j - 1]; }
 			}
 		    }
 		}
-		if (times == null)
+		if (bpms == null)
 		{
-		    times = new double[1];
 		    bpms = new double[1];
-		    times[0] = unitBpm;
+		    times = new double[1];
+		    bpms[0] = unitBpm;
 		}
 
-		// Each slot gets the offset in seconds at which it starts, and endbpm sums to the bar
+		// Each slot gets the offset in seconds at which it starts, and endTime sums to the bar
 		// length in seconds. For example, a 1.0-length bar split into two slots at 120 and 240 BPM
 		// gives offsets 0 and 1.0, and a total of 1.5 seconds.
-		bpms[0] = 0.0;
-		double endbpm = 0.0;
-		for (int j = 0; j < times.Length; j++)
+		times[0] = 0.0;
+		double endTime = 0.0;
+		for (int j = 0; j < bpms.Length; j++)
 		{
-		    double unit = CalcUnitSec(times[j], barsize, times.Length);
-		    bpms[j] = endbpm;
+		    double unit = CalcUnitSec(bpms[j], barsize, bpms.Length);
+		    times[j] = endTime;
 
 		    // A tempo event is added only when the tempo actually changes, and unitBpm then
 		    // carries the new tempo into later bars.
-		    if (unitBpm != times[j])
+		    if (unitBpm != bpms[j])
 		    {
-			score.Add(new ScoreEvent(barStartSec + bpms[j], barStartPos + j * barsize / times.Length, ScoreEvent.EventType.ChangeBpm, times[j]));
-			unitBpm = times[j];
+			score.Add(new ScoreEvent(barStartSec + times[j], barStartPos + j * barsize / bpms.Length, ScoreEvent.EventType.ChangeBpm, bpms[j]));
+			unitBpm = bpms[j];
 		    }
 
-		    endbpm += unit;
+		    endTime += unit;
 		}
-		barSizeSec = endbpm;
+		barSizeSec = endTime;
 
 		// BGM
 		BmxScore.Channel bgm = s[1];
 		if (bgm.Size != 0)
 		{
-		    ProceedEvent(bgm[i], barsize, times, delegate(double _sec, double _pos, float _data)
+		    ProceedEvent(bgm[i], barsize, bpms, delegate(double _sec, double _pos, float _data)
 		    {
 			sounds.Add(new SoundEvent(barStartSec + _sec, barStartPos + _pos, (int)_data));
 		    });
@@ -267,7 +267,7 @@ namespace Lorbetia._201x.Bm.BmxCs
 		    BmxScore.Channel c = s[17 + ch];
 		    if (c.Size == 0) { continue; }
 		    int lane = ch;
-		    ProceedEvent(c[i], barsize, times, delegate(double _sec, double _pos, float _data)
+		    ProceedEvent(c[i], barsize, bpms, delegate(double _sec, double _pos, float _data)
 		    {
 			// A note whose value equals the LNOBJ id closes the previous normal note on the same
 			// lane: that note becomes LongStart and this one becomes LongEnd. Because the lane's
@@ -288,7 +288,7 @@ namespace Lorbetia._201x.Bm.BmxCs
 		    BmxScore.Channel c = s[33 + ch];
 		    if (c.Size == 0) { continue; }
 		    int lane = ch;
-		    ProceedEvent(c[i], barsize, times, delegate(double _sec, double _pos, float _data)
+		    ProceedEvent(c[i], barsize, bpms, delegate(double _sec, double _pos, float _data)
 		    {
 			if (_data == LnObjId && lastnote_2p[lane] != null && lastnote_2p[lane].Type == NoteType.Normal)
 			{
@@ -306,7 +306,7 @@ namespace Lorbetia._201x.Bm.BmxCs
 		    BmxScore.Channel c = s[49 + ch];
 		    if (c.Size == 0) { continue; }
 		    int lane = ch;
-		    ProceedEvent(c[i], barsize, times, delegate(double _sec, double _pos, float _data)
+		    ProceedEvent(c[i], barsize, bpms, delegate(double _sec, double _pos, float _data)
 		    {
 			notes.Add(new NoteEvent(barStartSec + _sec, barStartPos + _pos, NoteType.Hidden, (LaneType)(1 + lane), (int)_data));
 		    });
@@ -318,7 +318,7 @@ namespace Lorbetia._201x.Bm.BmxCs
 		    BmxScore.Channel c = s[65 + ch];
 		    if (c.Size == 0) { continue; }
 		    int lane = ch;
-		    ProceedEvent(c[i], barsize, times, delegate(double _sec, double _pos, float _data)
+		    ProceedEvent(c[i], barsize, bpms, delegate(double _sec, double _pos, float _data)
 		    {
 			notes.Add(new NoteEvent(barStartSec + _sec, barStartPos + _pos, NoteType.Hidden, (LaneType)(17 + lane), (int)_data));
 		    });
@@ -330,7 +330,7 @@ namespace Lorbetia._201x.Bm.BmxCs
 		    BmxScore.Channel c = s[81 + ch];
 		    if (c.Size == 0) { continue; }
 		    int lane = ch;
-		    ProceedEvent(c[i], barsize, times, delegate(double _sec, double _pos, float _data)
+		    ProceedEvent(c[i], barsize, bpms, delegate(double _sec, double _pos, float _data)
 		    {
 			// Notes on long-note channels alternate per lane between start and end, and this state
 			// carries across bars.
@@ -349,7 +349,7 @@ namespace Lorbetia._201x.Bm.BmxCs
 		    BmxScore.Channel c = s[97 + ch];
 		    if (c.Size == 0) { continue; }
 		    int lane = ch;
-		    ProceedEvent(c[i], barsize, times, delegate(double _sec, double _pos, float _data)
+		    ProceedEvent(c[i], barsize, bpms, delegate(double _sec, double _pos, float _data)
 		    {
 			if (lastln_2p[lane] == null || lastln_2p[lane].Type == NoteType.LongEnd)
 			{
@@ -366,7 +366,7 @@ namespace Lorbetia._201x.Bm.BmxCs
 		    BmxScore.Channel c = s[209 + ch];
 		    if (c.Size == 0) { continue; }
 		    int lane = ch;
-		    ProceedEvent(c[i], barsize, times, delegate(double _sec, double _pos, float _data)
+		    ProceedEvent(c[i], barsize, bpms, delegate(double _sec, double _pos, float _data)
 		    {
 			notes.Add(new NoteEvent(barStartSec + _sec, barStartPos + _pos, NoteType.Mine, (LaneType)(1 + lane), (int)_data));
 		    });
@@ -378,7 +378,7 @@ namespace Lorbetia._201x.Bm.BmxCs
 		    BmxScore.Channel c = s[225 + ch];
 		    if (c.Size == 0) { continue; }
 		    int lane = ch;
-		    ProceedEvent(c[i], barsize, times, delegate(double _sec, double _pos, float _data)
+		    ProceedEvent(c[i], barsize, bpms, delegate(double _sec, double _pos, float _data)
 		    {
 			notes.Add(new NoteEvent(barStartSec + _sec, barStartPos + _pos, NoteType.Mine, (LaneType)(17 + lane), (int)_data));
 		    });
@@ -388,7 +388,7 @@ namespace Lorbetia._201x.Bm.BmxCs
 		BmxScore.Channel bgaBase = s[4];
 		if (bgaBase.Size != 0)
 		{
-		    ProceedEvent(bgaBase[i], barsize, times, delegate(double _sec, double _pos, float _data)
+		    ProceedEvent(bgaBase[i], barsize, bpms, delegate(double _sec, double _pos, float _data)
 		    {
 			bga.Add(new BgaEvent(barStartSec + _sec, barStartPos + _pos, BgaEvent.EventType.Normal, (int)_data));
 		    });
@@ -396,7 +396,7 @@ namespace Lorbetia._201x.Bm.BmxCs
 		BmxScore.Channel bgaLayer1 = s[7];
 		if (bgaLayer1.Size != 0)
 		{
-		    ProceedEvent(bgaLayer1[i], barsize, times, delegate(double _sec, double _pos, float _data)
+		    ProceedEvent(bgaLayer1[i], barsize, bpms, delegate(double _sec, double _pos, float _data)
 		    {
 			bga.Add(new BgaEvent(barStartSec + _sec, barStartPos + _pos, BgaEvent.EventType.Layer1, (int)_data));
 		    });
@@ -404,7 +404,7 @@ namespace Lorbetia._201x.Bm.BmxCs
 		BmxScore.Channel bgaLayer2 = s[10];
 		if (bgaLayer2.Size != 0)
 		{
-		    ProceedEvent(bgaLayer2[i], barsize, times, delegate(double _sec, double _pos, float _data)
+		    ProceedEvent(bgaLayer2[i], barsize, bpms, delegate(double _sec, double _pos, float _data)
 		    {
 			bga.Add(new BgaEvent(barStartSec + _sec, barStartPos + _pos, BgaEvent.EventType.Layer2, (int)_data));
 		    });
@@ -412,7 +412,7 @@ namespace Lorbetia._201x.Bm.BmxCs
 		BmxScore.Channel bgaMiss = s[6];
 		if (bgaMiss.Size != 0)
 		{
-		    ProceedEvent(bgaMiss[i], barsize, times, delegate(double _sec, double _pos, float _data)
+		    ProceedEvent(bgaMiss[i], barsize, bpms, delegate(double _sec, double _pos, float _data)
 		    {
 			bga.Add(new BgaEvent(barStartSec + _sec, barStartPos + _pos, BgaEvent.EventType.Miss, (int)_data));
 		    });
@@ -424,7 +424,7 @@ namespace Lorbetia._201x.Bm.BmxCs
 		    BmxScore.Channel c = s[0x0B + ch];
 		    if (c.Size == 0) { continue; }
 		    int layer = ch;
-		    ProceedEvent(c[i], barsize, times, delegate(double _sec, double _pos, float _data)
+		    ProceedEvent(c[i], barsize, bpms, delegate(double _sec, double _pos, float _data)
 		    {
 			bga.Add(new BgaEvent(barStartSec + _sec, barStartPos + _pos, (BgaEvent.EventType)(1 + layer), BgaEvent.ActionType.Alpha, (int)_data));
 		    });
@@ -436,7 +436,7 @@ namespace Lorbetia._201x.Bm.BmxCs
 		    BmxScore.Channel c = s[0xA1 + ch];
 		    if (c.Size == 0) { continue; }
 		    int layer = ch;
-		    ProceedEvent(c[i], barsize, times, delegate(double _sec, double _pos, float _data)
+		    ProceedEvent(c[i], barsize, bpms, delegate(double _sec, double _pos, float _data)
 		    {
 			// An ARGB definition with fewer than four comma-separated parts falls back to
 			// 255,255,255,255. Each part is shifted into one byte, so 255,0,128,64 becomes
@@ -456,7 +456,7 @@ namespace Lorbetia._201x.Bm.BmxCs
 		    int chid = j;
 		    BmxScore.Channel c = s[chid];
 		    if (c.Size == 0) { continue; }
-		    ProceedEvent(c[i], barsize, times, delegate(double _sec, double _pos, float _data)
+		    ProceedEvent(c[i], barsize, bpms, delegate(double _sec, double _pos, float _data)
 		    {
 			others.Add(new CustomEvent(barStartSec + _sec, barStartPos + _pos, chid, (int)_data));
 		    });
@@ -473,7 +473,7 @@ namespace Lorbetia._201x.Bm.BmxCs
 		BmxScore.Channel stop = s[9];
 		if (stop.Size != 0)
 		{
-		    ProceedEventWithBPM(stop[i], barsize, times, delegate(double _sec, double _pos, float _data, double _bpm)
+		    ProceedEventWithBPM(stop[i], barsize, bpms, delegate(double _sec, double _pos, float _data, double _bpm)
 		    {
 			// The STOP value counts 1/192 parts of a standard bar at the tempo in effect. For
 			// example, 96 at 120 BPM gives 96 × 2/192 = 1.0 second.
