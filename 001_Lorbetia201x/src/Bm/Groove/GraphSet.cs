@@ -35,7 +35,7 @@ namespace Lorbetia._201x.Bm.Groove {
         /// Registers a resource with the dispose stack and hands it back, so each construction and
         /// its registration fit on one line.
         /// </summary>
-        T _<T>(T t) where T : IDisposable {
+        T Register<T>(T t) where T : IDisposable {
             disposeStack.Add(t);
             return t;
         }
@@ -43,37 +43,37 @@ namespace Lorbetia._201x.Bm.Groove {
         public GraphSet() {
             this.disposeStack = new DisposeStack();
             // Resources/parts.png
-            this.Parts = _(new Graph("Resources\\parts.png"));
+            this.Parts = Register(new Graph("Resources\\parts.png"));
             // Regions are (x, y, width, height) in sheet pixels. Normal notes are 24x8 at x 64,
             // large notes 32x8 at x 0, with the four note states stacked 8 pixels apart down the
             // sheet.
-            this.NoteNormal = _(new DerivedGraph(Parts, 64, 0, 24, 8));
-            this.NoteLnNormal = _(new DerivedGraph(Parts, 64, 8, 24, 8));
-            this.NoteLnActive = _(new DerivedGraph(Parts, 64, 16, 24, 8));
-            this.NoteLnDisabled = _(new DerivedGraph(Parts, 64, 24, 24, 8));
-            this.NoteNormalLarge = _(new DerivedGraph(Parts, 0, 32, 32, 8));
-            this.NoteLnNormalLarge = _(new DerivedGraph(Parts, 0, 40, 32, 8));
-            this.NoteLnActiveLarge = _(new DerivedGraph(Parts, 0, 48, 32, 8));
-            this.NoteLnDisabledLarge = _(new DerivedGraph(Parts, 0, 56, 32, 8));
-            this.ButtonNormal = _(new DerivedGraph(Parts, 0, 0, 32, 32));
-            this.ButtonPushed = _(new DerivedGraph(Parts, 32, 0, 32, 32));
-            this.TimingBar = _(new DerivedGraph(Parts, 64, 32, 24, 8));
-            this.TimingBarLarge = _(new DerivedGraph(Parts, 32, 32, 32, 8));
-            this.Bpm = _(new DerivedGraph(Parts, 0, 64, 32, 16));
-            this.DigitDot = _(new DerivedGraph(Parts, 40, 64, 8, 16));
+            this.NoteNormal = Register(new DerivedGraph(Parts, 64, 0, 24, 8));
+            this.NoteLnNormal = Register(new DerivedGraph(Parts, 64, 8, 24, 8));
+            this.NoteLnActive = Register(new DerivedGraph(Parts, 64, 16, 24, 8));
+            this.NoteLnDisabled = Register(new DerivedGraph(Parts, 64, 24, 24, 8));
+            this.NoteNormalLarge = Register(new DerivedGraph(Parts, 0, 32, 32, 8));
+            this.NoteLnNormalLarge = Register(new DerivedGraph(Parts, 0, 40, 32, 8));
+            this.NoteLnActiveLarge = Register(new DerivedGraph(Parts, 0, 48, 32, 8));
+            this.NoteLnDisabledLarge = Register(new DerivedGraph(Parts, 0, 56, 32, 8));
+            this.ButtonNormal = Register(new DerivedGraph(Parts, 0, 0, 32, 32));
+            this.ButtonPushed = Register(new DerivedGraph(Parts, 32, 0, 32, 32));
+            this.TimingBar = Register(new DerivedGraph(Parts, 64, 32, 24, 8));
+            this.TimingBarLarge = Register(new DerivedGraph(Parts, 32, 32, 32, 8));
+            this.Bpm = Register(new DerivedGraph(Parts, 0, 64, 32, 16));
+            this.DigitDot = Register(new DerivedGraph(Parts, 40, 64, 8, 16));
             // Index equals digit value: 0 and 1 sit at y 64 after the dot, and 2 through 9
             // continue on the row at y 80.
             this.Digits = new[] {
-                _(new DerivedGraph(Parts, 48, 64, 8, 16)),
-                _(new DerivedGraph(Parts, 56, 64, 8, 16)),
-                _(new DerivedGraph(Parts, 0, 80, 8, 16)),
-                _(new DerivedGraph(Parts, 8, 80, 8, 16)),
-                _(new DerivedGraph(Parts, 16, 80, 8, 16)),
-                _(new DerivedGraph(Parts, 24, 80, 8, 16)),
-                _(new DerivedGraph(Parts, 32, 80, 8, 16)),
-                _(new DerivedGraph(Parts, 40, 80, 8, 16)),
-                _(new DerivedGraph(Parts, 48, 80, 8, 16)),
-                _(new DerivedGraph(Parts, 56, 80, 8, 16)),
+                Register(new DerivedGraph(Parts, 48, 64, 8, 16)),
+                Register(new DerivedGraph(Parts, 56, 64, 8, 16)),
+                Register(new DerivedGraph(Parts, 0, 80, 8, 16)),
+                Register(new DerivedGraph(Parts, 8, 80, 8, 16)),
+                Register(new DerivedGraph(Parts, 16, 80, 8, 16)),
+                Register(new DerivedGraph(Parts, 24, 80, 8, 16)),
+                Register(new DerivedGraph(Parts, 32, 80, 8, 16)),
+                Register(new DerivedGraph(Parts, 40, 80, 8, 16)),
+                Register(new DerivedGraph(Parts, 48, 80, 8, 16)),
+                Register(new DerivedGraph(Parts, 56, 80, 8, 16)),
             };
         }
 

@@ -25,7 +25,6 @@ namespace Lorbetia._201x.Bm.Groove {
         public void Dispose() {}
 
         public void Init(BmxPlayer bmxPlayer) {
-            var table = bmxPlayer.Bmx;
             var tbl = bmxPlayer.TimingTable;
 
             // One pass over the chart notes decides the lane layout. Any lane value of 17 or above
