@@ -13,9 +13,9 @@ namespace Lorbetia._201x.Stg
 
         public const int GameFieldOffsetX = 200;
         public const int GameFieldOffsetY = 0;
-        public const int GameFieldWitdh = 400;
+        public const int GameFieldWidth = 400;
         public const int GameFieldHeight = 600;
-        public const int ScreemWidth = 800;
+        public const int ScreenWidth = 800;
         public const int ScreenHeight = 600;
 
         public Player Player { get; private set; }
@@ -55,7 +55,7 @@ namespace Lorbetia._201x.Stg
         public GameSettings GetGameSettings()
         {
             return new GameSettings(
-                ScreemWidth, 600, 24,
+                ScreenWidth, ScreenHeight, 24,
                 !Environment.GetCommandLineArgs().Contains("fullscreen"), 60);
         }
 
@@ -65,8 +65,7 @@ namespace Lorbetia._201x.Stg
                 "Stg2011",
                 "Shooting Game 2011",
                 "しゅーてぃんぐげーむ",
-                () => { return new GameMain(); })
-            { };
+                () => { return new GameMain(); });
         }
     }
 }

@@ -63,28 +63,23 @@ namespace Lorbetia._201x.Stg
             var pad = game.PadInput;
 
             float dx = 0, dy = 0;
-            float d = 0;
             if (pad.Check(PadInputButton.Up))
             {
                 // If both opposite keys are held, the later check wins: Down over Up and Right
                 // over Left.
                 dy = 1;
-                d++;
             }
             if (pad.Check(PadInputButton.Down))
             {
                 dy = -1;
-                d++;
             }
             if (pad.Check(PadInputButton.Left))
             {
                 dx = -1;
-                d ++;
             }
             if (pad.Check(PadInputButton.Right))
             {
                 dx = 1;
-                d++;
             }
             float realDeltaX, realDeltaY;
             // Diagonal speed is divided by about √2, so at 4 px per frame each axis moves about
