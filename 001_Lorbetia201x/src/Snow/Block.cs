@@ -133,7 +133,7 @@ namespace Lorbetia._201x.Snow
                 drawer.Translation = true;
                 drawer.Enabled = true;
             }
-            else if (type == -1)
+            else if (type == Types.Blank)
                 drawer = null;
 
             State = BlockStatus.Placed;
@@ -260,7 +260,7 @@ namespace Lorbetia._201x.Snow
             Block under = Field.Instance[X, Y - 1];
 
             // ブロックが下にあるかどうか判定する
-            bool dropable = (under.BlockType == -1 && under.State == BlockStatus.Placed);
+            bool dropable = (under.BlockType == Types.Blank && under.State == BlockStatus.Placed);
 
             if (dropable)
             {

@@ -144,7 +144,7 @@ namespace Lorbetia._201x.Snow
 
             UpdateDrawers();
 
-            Lib.DrawString(0, 0, string.Format("{0}, {1} : {2}", X, Y, Side), (int)new Color(){ R = 0xFF, G = 0xFF, B = 0xFF });//debug
+            Lib.DrawString(0, 0, string.Format("{0}, {1} : {2}", X, Y, Side), new Color(){ R = 0xFF, G = 0xFF, B = 0xFF });//debug
         }
 
         /// <summary>

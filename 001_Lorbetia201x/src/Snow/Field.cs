@@ -118,9 +118,9 @@ namespace Lorbetia._201x.Snow
                     // Border cells get kind 6, column 3 above row 5 gets kind -1, and other cells
                     // get w % 6.
                     if (w == 3 && h > 5)
-                        blocks[w, h] = new Block(-1);
+                        blocks[w, h] = new Block(Block.Types.Blank);
                     else
-                        blocks[w, h] = new Block(w == 0 || w == FieldSizeX + 1 || h == 0 || h == FieldSizeY + 1 ? 6 : w % 6);
+                        blocks[w, h] = new Block(w == 0 || w == FieldSizeX + 1 || h == 0 || h == FieldSizeY + 1 ? Block.Types.Wall : w % Block.BlockTypeNum);
                     // The key packs the column into the high bits and the row into the low byte,
                     // e.g. w=2, h=5 gives 0x205.
                     this.drawer.List[(w << 8) | h] = this.blocks[w, h].Drawer;

@@ -61,8 +61,7 @@ namespace Lorbetia._201x.Snow
                 "Snowdrops",
                 "Snowdrops",
                 "パズルゲーム(未完成)",
-                () => { return new GameMain(); })
-            { };
+                () => { return new GameMain(); });
         }
     }
 }

@@ -183,7 +183,7 @@ namespace Lorbetia._201x.MiniGame.YukiYoke
 			rect.Top = str.Y = Y + (t ? 48 : -48) - PlayerRadius;
 
 			// At 30000 the fill is R 150, G 125; at zero it darkens to R 0, G 0, B 100.
-			circle.FillColor = new Color { R = (byte)(Temperature / 200), G=(byte)(Temperature/240), B=(byte)100 };
+			circle.FillColor = new Color { R = (byte)(Temperature / 200), G=(byte)(Temperature/240), B=100 };
 		}
 	}
 }
