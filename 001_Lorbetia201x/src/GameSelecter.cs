@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using Lorbetia._201x.Properties;
 using Lorbetia.DxLib;
 using Lorbetia.Util;
-using Secret = Lorbetia._201x.Bm.GameMain;
 
 namespace Lorbetia._201x {
     public class GameInformation {
@@ -83,7 +82,7 @@ namespace Lorbetia._201x {
             // Built-ins go first, then plug-ins in directory order; duplicate identifiers are
             // kept, and lookup by identifier takes the first match.
             var built_in = new[] {
-                new GameInformationHolder(Secret.GameInfo),
+                new GameInformationHolder(Bm.GameMain.GameInfo),
                 new GameInformationHolder(Snow.GameMain.GameInfo),
                 new GameInformationHolder(Stg.GameMain.GameInfo),
                 new GameInformationHolder(MiniGame.Castanet.GameMain.GameInfo),

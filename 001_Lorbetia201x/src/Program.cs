@@ -51,7 +51,7 @@ namespace Lorbetia._201x
 							var timer = new Util.GameTimer(settings.TargetFPS);
 							timer.UpdateStartPoint();
 
-					DxLib.MainLoop+= () =>
+							DxLib.MainLoop += () =>
 								{
 									DxLib.FrameSkip = timer.Wait() < 0;
 

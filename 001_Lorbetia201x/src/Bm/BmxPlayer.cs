@@ -31,10 +31,6 @@ namespace Lorbetia._201x.Bm
         SoundPlayer soundPlayer;
         Thread thread;
         volatile bool stopFlag;
-
-        /// <summary>
-        /// Set nowhere in the shown code.
-        /// </summary>
         volatile bool drawerLock;
 
         BgaDrawer drawer;

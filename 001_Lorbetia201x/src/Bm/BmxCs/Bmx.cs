@@ -1,5 +1,4 @@
 using System;using System.Collections.Generic;using System.Collections;using System.Diagnostics;using System.Configuration;
-using System.Collections.Generic;
 
 namespace Lorbetia._201x.Bm.BmxCs
 {

@@ -119,7 +119,7 @@ namespace Lorbetia._201x.Bm.BmxCs
 						case "ELSE":
 							if (brackets.Peek().Mode != BranchHelper.BranchMode.RANDOM)
 								break;
-							brackets.Peek().Now = -brackets.Peek().Now ?? null;
+							brackets.Peek().Now = -brackets.Peek().Now;
 							break;
 
 						case "ENDIF":
