@@ -29,8 +29,7 @@ namespace Lorbetia.DxLib {
 		/// </summary>
 		public virtual void Draw() {
 			foreach ( var item in list ) {
-				IDrawer i = item.Value;
-				i.Draw();
+				item.Value.Draw();
 			}
 		}
 	}
@@ -44,8 +43,7 @@ namespace Lorbetia.DxLib {
 		}
 		public virtual void Draw() {
 			foreach ( var item in List ) {
-				ItemT i = item.Value;
-				i.Draw();
+				item.Value.Draw();
 			}
 		}
 	}
