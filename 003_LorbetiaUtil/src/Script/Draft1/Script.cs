@@ -213,8 +213,8 @@ namespace Lorbetia.Util.Script.Draft1
 		{
 			get
 			{
-				// The cast boxes an int, so consumers can unbox it with (int).
-				return (int)0;
+				// The value is a boxed int, so consumers can unbox it with (int).
+				return 0;
 			}
 		}
 		#endregion

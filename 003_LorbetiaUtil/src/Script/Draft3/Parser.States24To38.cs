@@ -11,7 +11,7 @@ namespace Lorbetia.Util.Script.Draft3
 		StatementList a;
 		switch(token){
 		case Token.Break:
-		// get_arg(n,i) appears to index the top n stack entries from the oldest, so (1,0) is the
+		// get_arg(n,i) indexes the top n stack entries from the oldest, so (1,0) is the
 		// one symbol this rule covers. The n here must equal the count passed to pop_stack below,
 		// or the wrong entries are read.
 		c=(Statement)(get_arg(1,0));
