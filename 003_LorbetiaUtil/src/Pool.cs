@@ -74,7 +74,7 @@ namespace Lorbetia.Util {
 			get {
 				// This is a live read-only view, so later Get and Repository calls show through
 				// it.
-				return (active).AsReadOnly();
+				return active.AsReadOnly();
 			}
 		}
 	}

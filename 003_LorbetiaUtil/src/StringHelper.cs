@@ -59,9 +59,8 @@ namespace Lorbetia.Util {
 			if (src[p] == '.')
 				chk(src[p]);
 
-			char lastChar;
 			do 
-				word.Append(lastChar=src[p++]);
+				word.Append(src[p++]);
 			while (src.Length > p && chk(src[p]));
 
 			return word.ToString();

@@ -48,8 +48,7 @@ namespace Lorbetia.Util
 		#region explicit Versioned<T>
 		public static explicit operator Versioned<T>(T v)
 		{
-			var r = new Versioned<T>(v);
-			return r;
+			return new Versioned<T>(v);
 		}
 		#endregion
 
